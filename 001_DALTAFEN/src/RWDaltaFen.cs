@@ -76,8 +76,9 @@ namespace DALTAFEN
         #region -evdafen file
         /// <summary>
         /// Accepts only a path whose text after the last dot is exactly "evdafen", compared
-        /// case-sensitively. A missing file is copied from the template and not upgraded; an
-        /// existing one is upgraded to the current layout. Any exception yields false.
+        /// case-sensitively. A missing file, or the empty one that opening the connection creates,
+        /// is copied from the template and not upgraded; any other is upgraded to the current
+        /// layout. Any exception yields false.
         /// </summary>
         public bool InitDaltaFen(string strDaltaFenPath)
         {
@@ -99,7 +100,7 @@ namespace DALTAFEN
                     return false;
                 }
 
-                if (!File.Exists(strDaltaFenPath))
+                if (!File.Exists(strDaltaFenPath) || 0 == new FileInfo(strDaltaFenPath).Length)
                 {
                     File.Copy(GetDBTempPath(), strDaltaFenPath, true);
                     return true;
@@ -256,8 +257,9 @@ namespace DALTAFEN
                 SQLiteDataReader reader = m_SQLiteDBOperator.ReadTable(m_RecordedBill, items);
                 while (reader.Read())
                 {
-                    string modelName = reader.GetString(reader.GetOrdinal("ModelName"));
-                    // Rows with an empty model name are grouped under "Revit".
+                    string modelName = reader.GetValue(reader.GetOrdinal("ModelName")) as string;
+                    // Rows with an empty model name, such as those of an upgraded 1.0 file, whose
+                    // ModelName is NULL, are grouped under "Revit".
                     if(string.IsNullOrEmpty(modelName))
                     {
                         modelName = "Revit";
@@ -422,8 +424,8 @@ namespace DALTAFEN
 
                 foreach (ModelPartInfo info in modelPartInfo)
                 {
-                    // Four values per row. The count must equal the table's column count, or
-                    // InsertValues throws and the whole write is rolled back.
+                    // Four values per row, one for each of the table's four columns, as the
+                    // template and the upgrade create it.
                     string[] args = new string[]{info.RvtCategoryName, 
                                             info.RvtFamilyName, 
                                             info.RvtElementTypeName,
@@ -474,10 +476,10 @@ namespace DALTAFEN
         private string GetDBTempPath()
         {
             string locationAssembly = Assembly.GetExecutingAssembly().Location;
-            int last = locationAssembly.LastIndexOf("\\");
+            int last = locationAssembly.LastIndexOf(Path.DirectorySeparatorChar);
             string dir = locationAssembly.Substring(0, last);
 
-            last = dir.LastIndexOf("\\");
+            last = dir.LastIndexOf(Path.DirectorySeparatorChar);
             return dir.Substring(0, last + 1) + "Database\\EVDAFEN_DB_Template.db";
         }
 
@@ -572,9 +574,8 @@ namespace DALTAFEN
                     string[] colNames = new string[]{   "RvtCategoryName",  
                                                         "RvtFamilyName",  
                                                         "RvtElementTypeName",  
-                                                        "SelectedPart",
                                                         "MappedPart"};
-                    string[] colTypes = new string[]{   "VARCHAR","VARCHAR","VARCHAR","VARCHAR","VARCHAR"};
+                    string[] colTypes = new string[]{   "VARCHAR","VARCHAR","VARCHAR","VARCHAR"};
                     m_SQLiteDBOperator.CreateTable(m_PartModelMapped, colNames, colTypes);  
                 }
                 #endregion
