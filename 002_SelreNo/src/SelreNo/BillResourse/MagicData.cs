@@ -1,4 +1,3 @@
-using DALTAFENEx;
 using Microsoft.JScript;
 using Microsoft.JScript.Vsa;
 using Newtonsoft.Json;
