@@ -186,7 +186,7 @@ namespace SelreNo
 
             String content = Assembly.GetExecutingAssembly().Location;
 
-            nPos = content.LastIndexOf("\\");
+            nPos = content.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 
             if (nPos != -1)
             {
