@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DALTAFENEx;
 using System.Windows.Forms;
 using Microsoft.JScript;
+using Microsoft.JScript.Vsa;
+using System.Text.RegularExpressions;
 using System.Security.Cryptography;
 
 namespace SelreNo
@@ -30,6 +31,39 @@ namespace SelreNo
             this.m_mapUnitConvertValue = null;
             this.InitMathCalculate();
             this.InitConvertUnitData();
+        }
+
+        /// <summary>
+        /// Every name that is not a math name is a dimension such as Length or 长度 and is taken as
+        /// 1. The math names are then rewritten in the map's order, which turns arcsin into
+        /// Math.asin by way of Math.aSIN. Valid when the script gives a finite number.
+        /// </summary>
+        public bool IsFormulaValid(String strFormula)
+        {
+            if (String.IsNullOrEmpty(strFormula))
+            {
+                return false;
+            }
+            String strScript = Regex.Replace(strFormula, @"\p{L}[\p{L}\p{N}_]*",
+                m => this.m_mapJSMathName.ContainsKey(m.Value) ? m.Value : "1");
+            foreach (KeyValuePair<string, string> pair in this.m_mapJSMathName)
+            {
+                strScript = strScript.Replace(pair.Key, pair.Value);
+            }
+            try
+            {
+                object objResult = Eval.JScriptEvaluate(strScript, VsaEngine.CreateEngine());
+                if (!(objResult is double || objResult is int))
+                {
+                    return false;
+                }
+                double dResult = System.Convert.ToDouble(objResult);
+                return !double.IsNaN(dResult) && !double.IsInfinity(dResult);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         protected void InitMathCalculate()

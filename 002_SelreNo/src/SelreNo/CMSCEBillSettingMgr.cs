@@ -1,13 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LBWT.DALTAFENEx;
 using System.IO;
 using Microsoft.JScript;
-using CalMathFormula;
 
 namespace SelreNo
 { 
+    //! Where a bill index comes from: the selected library, the external bills, or neither.
+    public enum EBillType
+    {
+        ECustom,
+        EInternal,
+        EExternal
+    }
+
     /** @brief The manager of element type bill settings.
     */
     public class CMSCEBillSettingMgr : IDisposable
@@ -94,6 +100,22 @@ namespace SelreNo
 
         #region Function
 
+        //! Set the current drawing and model. The host calls this when a drawing becomes current.
+        public bool SetDgnDocument(string strDgnFilePath, string strDgnModelName)
+        {
+            m_strDgnFilePath = strDgnFilePath;
+            m_strDgnModelName = strDgnModelName;
+            // The next LoadRecordedBillData reads this drawing's file.
+            m_bIsDocUpdated = true;
+            // The host fills the element types through GetElementTypeIDCustomBillData.
+            if (m_eleTypeIDToBillData == null)
+            {
+                m_eleTypeIDToBillData = new Dictionary<string, SElementTypeBillData>();
+            }
+            InitConfigFiles();
+            return InitBtlDaltaFen();
+        }
+
         public string GetProjectFileTile()
         {
            
@@ -103,7 +125,7 @@ namespace SelreNo
 
             // Returns the text between the last backslash and the first dot after it, so
             // "C:\Proj\Tower.i.dgn" gives "Tower". With no dot the result is null.
-            slashIndex = m_strDgnFilePath.LastIndexOf("\\");
+            slashIndex = m_strDgnFilePath.LastIndexOf(Path.DirectorySeparatorChar);
             dotIndex = m_strDgnFilePath.IndexOf(".",slashIndex);
             if (dotIndex >= 0 && slashIndex >= 0)
             {
@@ -272,7 +294,7 @@ namespace SelreNo
                    
                   
                     // Get the external bill data to library manager.
-                    LBWT.DALTAFENEx.CLBBillLibMgr.GetInstancePtr().SetExternalBillData(
+                    CLBBillLibMgr.GetInstancePtr().SetExternalBillData(
                         m_pRWBillData.GetExtenalBillData());
 
                     // Cleared only after every step above has succeeded.
@@ -382,10 +404,10 @@ namespace SelreNo
             // Reset first, so a path that cannot be derived returns false instead of reusing the
             // previous drawing's file.
             m_strLbwtFilePath = null;
-            // Derives the .lbwt path beside the drawing, trying suffixes longest first. For
-            // "D:\Work\Hall.i.dgn", the ".i.dgn" match gives "D:\Work\Hall.lbwt". Trying ".dgn"
-            // first would give "Hall.i.lbwt".
-            int slashIndex = m_strDgnFilePath.LastIndexOf("\\");
+            // Derives the .evdafen path beside the drawing, trying suffixes longest first. For
+            // "D:\Work\Hall.i.dgn", the ".i.dgn" match gives "D:\Work\Hall.evdafen". Trying ".dgn"
+            // first would give "Hall.i.evdafen".
+            int slashIndex = m_strDgnFilePath.LastIndexOf(Path.DirectorySeparatorChar);
             int dotIndex = m_strDgnFilePath.IndexOf(".dgn.i.dgn", slashIndex);
             dotIndex = dotIndex < 0 ? m_strDgnFilePath.IndexOf(".i.dgn", slashIndex) : dotIndex;
             dotIndex = dotIndex < 0 ? m_strDgnFilePath.IndexOf(".dgn", slashIndex) : dotIndex;
@@ -393,7 +415,7 @@ namespace SelreNo
             {
                 int strInex = slashIndex + 1;
                 string strFileName = m_strDgnFilePath.Substring(strInex, dotIndex - slashIndex - 1);
-                m_strLbwtFilePath = m_strDgnFilePath.Substring(0, strInex) + strFileName + ".lbwt";
+                m_strLbwtFilePath = m_strDgnFilePath.Substring(0, strInex) + strFileName + ".evdafen";
             }
             
             if (string.IsNullOrEmpty(m_strLbwtFilePath))
@@ -404,14 +426,14 @@ namespace SelreNo
             // Initialize template file path with fixed directory temporarily.
             if (null == m_strTempDBPath)
             {
-                // Computed once per instance: the template is "Database\LBWT_DB_Template.db" under
-                // the folder that holds this assembly.
+                // Computed once per instance: the template is "Database\EVDAFEN_DB_Template.db"
+                // under the folder that holds this assembly.
                 string strAssemblyLoc = System.Reflection.Assembly.GetExecutingAssembly().Location;
-                int index = strAssemblyLoc.LastIndexOf("\\");
+                int index = strAssemblyLoc.LastIndexOf(Path.DirectorySeparatorChar);
                 if (-1 != index)
                 {
                     m_strTempDBPath = strAssemblyLoc.Remove(index, strAssemblyLoc.Length - index);
-                    m_strTempDBPath = m_strTempDBPath + "\\Database\\LBWT_DB_Template.db";
+                    m_strTempDBPath = m_strTempDBPath + "\\Database\\EVDAFEN_DB_Template.db";
                 }
             }
 

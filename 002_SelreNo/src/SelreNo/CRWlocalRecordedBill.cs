@@ -21,7 +21,7 @@ namespace SelreNo
         public bool LoadBillDBData(String strDBPath, string strTmpDBPath)
         {
             // A failed database load returns false before the product type is touched.
-            if (!LBWTDataMgr.Instance.LoadLBWTData(strDBPath, strTmpDBPath))
+            if (!EVDAFENDataMgr.Instance.LoadEVDAFENData(strDBPath))
             {
                 return false;
             }
@@ -30,13 +30,13 @@ namespace SelreNo
             // ProductType is claimed by the first loaded tool file. A later load with a different
             // type returns false even though the database load above already succeeded.
             String strProductType = "Bentley"; // 载入的扩展文件类型  
-            if (String.IsNullOrEmpty(LBWTDataMgr.Instance.ProductType))
+            if (String.IsNullOrEmpty(EVDAFENDataMgr.Instance.ProductType))
             {
-                LBWTDataMgr.Instance.ProductType = strProductType;
+                EVDAFENDataMgr.Instance.ProductType = strProductType;
             }
             else
             {
-                if (LBWTDataMgr.Instance.ProductType != strProductType)
+                if (EVDAFENDataMgr.Instance.ProductType != strProductType)
                 {
                     return false;
                 }
@@ -50,31 +50,31 @@ namespace SelreNo
         public void SaveBillDBData()
         {
             //工程设置。
-            LBWTDataMgr.Instance.SaveProjectInfo();
+            EVDAFENDataMgr.Instance.SaveProjectInfo();
             //外部清单。
-            LBWTDataMgr.Instance.SaveExternalBill();
+            EVDAFENDataMgr.Instance.SaveExternalBill();
             //清单关联
-            LBWTDataMgr.Instance.SaveSettingBill();
+            EVDAFENDataMgr.Instance.SaveSettingBill();
         }
 
         // 设置工程guid，工程类型，被选择构件ID，当前选中的清单库
         public void SetProjectGuid(String strProjectGuid)
         {
-            LBWTDataMgr.Instance.ProjectGUID = strProjectGuid;
+            EVDAFENDataMgr.Instance.ProjectGUID = strProjectGuid;
         }
         public void SetProjectType(String strProjectType)
         {
             // This writes the same ProductType that LoadBillDBData checks, so changing it can make
             // a later load fail.
-            LBWTDataMgr.Instance.ProductType = strProjectType;
+            EVDAFENDataMgr.Instance.ProductType = strProjectType;
         }
         public void SetSelectedElementID(String strSelectedItem)
         {
-            LBWTDataMgr.Instance.SelectedElementTypeID = strSelectedItem;
+            EVDAFENDataMgr.Instance.SelectedElementTypeID = strSelectedItem;
         }
         public void SetSelectedBillLibrary(String strlibName)
         {
-            LBWTDataMgr.Instance.SelectedBillLibraryName = strlibName;
+            EVDAFENDataMgr.Instance.SelectedBillLibraryName = strlibName;
         }
 
         // 保存清单关联
@@ -83,7 +83,7 @@ namespace SelreNo
             //判断输入合法性
             if (!String.IsNullOrEmpty(strModelName) && dicBilldata != null)
             {
-                var pmapSettingBill = LBWTDataMgr.Instance.SettingBills;
+                var pmapSettingBill = EVDAFENDataMgr.Instance.SettingBills;
                 // Returns false when no setting-bill cache exists, and dicBilldata is not read.
                 if (pmapSettingBill == null)
                 {
@@ -139,22 +139,39 @@ namespace SelreNo
         }
 
 
+        // 保存外部清单
+        public void SetExternalBill(Dictionary<String, SLBBillData> externalLib)
+        {
+            // The reverse of GetExtenalBillData: the bill index becomes the code.
+            var extBillList = new List<ExternalBill>();
+            foreach (var pBillData in externalLib.Values)
+            {
+                var sExtBill = new ExternalBill();
+                sExtBill.Code = pBillData.m_strIndex;
+                sExtBill.Name = pBillData.m_strName;
+                sExtBill.Character = pBillData.m_strCharacter;
+                sExtBill.Unit = pBillData.m_strUnit;
+                extBillList.Add(sExtBill);
+            }
+            EVDAFENDataMgr.Instance.ExternalBills = extBillList;
+        }
+
         // 获取工程guid，工程类型，被选择构件ID，当前选中的清单库
         public String GetProjectGuid()
         {
-            return LBWTDataMgr.Instance.ProjectGUID;
+            return EVDAFENDataMgr.Instance.ProjectGUID;
         }
         public String GetProjectType()
         {
-            return LBWTDataMgr.Instance.ProductType;
+            return EVDAFENDataMgr.Instance.ProductType;
         }
         public String GetSelectedElementID()
         {
-            return LBWTDataMgr.Instance.SelectedElementTypeID;
+            return EVDAFENDataMgr.Instance.SelectedElementTypeID;
         }
         public String GetSelectedBillLibrary()
         {
-            return LBWTDataMgr.Instance.SelectedBillLibraryName;
+            return EVDAFENDataMgr.Instance.SelectedBillLibraryName;
         }
 
         // 获取清单关联
@@ -167,7 +184,7 @@ namespace SelreNo
             {
                 return false;
             }
-            var pmapSettingBill = LBWTDataMgr.Instance.SettingBills;
+            var pmapSettingBill = EVDAFENDataMgr.Instance.SettingBills;
             if (pmapSettingBill == null)
             {
                 return false;
@@ -222,7 +239,7 @@ namespace SelreNo
             SLBBillData sLBBillData;
             Dictionary<String, SLBBillData> externalLib = new Dictionary<String, SLBBillData>();
 
-            var pmapExternalLib = LBWTDataMgr.Instance.ExternalBills;
+            var pmapExternalLib = EVDAFENDataMgr.Instance.ExternalBills;
             if (pmapExternalLib == null)
             {
                 // Returns an empty dictionary, never null, when no external bills are loaded.
