@@ -53,11 +53,11 @@ namespace SelreNo
             try
             {
                 object objResult = Eval.JScriptEvaluate(strScript, VsaEngine.CreateEngine());
-                if (!(objResult is double || objResult is int))
+                if (!(objResult is double))
                 {
                     return false;
                 }
-                double dResult = System.Convert.ToDouble(objResult);
+                double dResult = (double)objResult;
                 return !double.IsNaN(dResult) && !double.IsInfinity(dResult);
             }
             catch (Exception)
