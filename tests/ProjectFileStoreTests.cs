@@ -78,6 +78,22 @@ public class ProjectFileStoreTests
     }
 
     [Fact]
+    public void PartlyUpgradedFileIsUpgradedAgainAndKeepsItsBills()
+    {
+        // The columns are there already, only the version table is missing.
+        string path = Path.Combine(TestFiles.NewFolder(), "Part.evdafen");
+        TestFiles.Sql(path, "CREATE TABLE ProjectInfo(RvtProjectGuid VARCHAR, SelEleTypeGuid VARCHAR, SelBillLibName VARCHAR, ProductType VARCHAR);"
+                          + "CREATE TABLE Bill_Recorded(ID INTEGER, FamilyTypeID VARCHAR, \"Index\" INTEGER, Code VARCHAR,"
+                          + " Name VARCHAR, Trait VARCHAR, Unit VARCHAR, Formula VARCHAR, ModelName VARCHAR);"
+                          + "INSERT INTO Bill_Recorded VALUES (1, '1001', 3, '010101001', '平整场地', 't', 'm2', 'Area', 'ModelA');");
+        var store = EVDAFENDataMgr.Instance;
+
+        Assert.True(store.LoadEVDAFENData(path));
+        Assert.Equal(new[] { "2/1" }, TestFiles.Sql(path, "SELECT MVersion || '/' || SVersion FROM DALTAFEN_Version"));
+        Assert.Equal("1001/3/Area", store.SettingBills["ModelA"].Select(b => b.FamilyTypeID + "/" + b.Index + "/" + b.Formula).Single());
+    }
+
+    [Fact]
     public void NewerFileAndOtherExtensionAreRefused()
     {
         string dir = TestFiles.NewFolder();

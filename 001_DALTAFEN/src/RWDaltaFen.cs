@@ -77,8 +77,8 @@ namespace DALTAFEN
         /// <summary>
         /// Accepts only a path whose text after the last dot is exactly "evdafen", compared
         /// case-sensitively. A missing file, or the empty one that opening the connection creates,
-        /// is copied from the template and not upgraded; any other is upgraded to the current
-        /// layout. Any exception yields false.
+        /// is copied from the template and not upgraded; any other is opened and upgraded to the
+        /// current layout. Any exception yields false.
         /// </summary>
         public bool InitDaltaFen(string strDaltaFenPath)
         {
@@ -106,7 +106,7 @@ namespace DALTAFEN
                     return true;
                 }
 
-                return UpgradeDALTAFEN();
+                return OpenConnection(strDaltaFenPath) && UpgradeDALTAFEN();
             }
             catch { }
 
@@ -176,8 +176,9 @@ namespace DALTAFEN
                 {
                     projInfo.ProjectID          = reader.GetString(reader.GetOrdinal("RvtProjectGuid"));
                     projInfo.SelElementTypeID   = reader.GetString(reader.GetOrdinal("SelEleTypeGuid"));
-                    projInfo.SelBillLibName     = reader.GetString(reader.GetOrdinal("SelBillLibName"));
-                    projInfo.ProductType        = reader.GetString(reader.GetOrdinal("productType"));
+                    // The upgrade adds these two columns with NULL in the existing row.
+                    projInfo.SelBillLibName     = reader.GetValue(reader.GetOrdinal("SelBillLibName")) as string;
+                    projInfo.ProductType        = reader.GetValue(reader.GetOrdinal("productType")) as string;
 
                     return true;
                 }

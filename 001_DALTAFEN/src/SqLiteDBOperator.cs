@@ -6,7 +6,8 @@ namespace DALTAFEN
 {
     /// <summary>
     /// Thin wrapper over one SQLiteConnection. It keeps the last command and reader in fields so
-    /// CloseConnection can cancel and close them; each new query replaces both.
+    /// CloseConnection can cancel and close them; each new query closes the last reader and
+    /// replaces both.
     /// </summary>
     class SqLiteDBOperator
     {
@@ -21,12 +22,13 @@ namespace DALTAFEN
 
         #region -Operator
         /// <summary>
-        /// Runs the SQL as given, with no parameters. Errors are passed to Log rather than thrown.
+        /// Runs the SQL as given, with no parameters. Errors are passed to Log and thrown on.
         /// </summary>
         public SQLiteDataReader ExecuteQuery(string queryString)
         {
             try
             {
+                m_dbDataReader?.Close();
                 m_dbCommand = m_dbConnection.CreateCommand();
                 m_dbCommand.CommandText = queryString;
                 m_dbDataReader = m_dbCommand.ExecuteReader();
@@ -34,6 +36,7 @@ namespace DALTAFEN
             catch (Exception ex)
             {
                 Log(ex.Message);
+                throw;
             }
             return m_dbDataReader;
         }
@@ -42,6 +45,7 @@ namespace DALTAFEN
         {
             try
             {
+                m_dbDataReader?.Close();
                 m_dbCommand = m_dbConnection.CreateCommand();
                 m_dbCommand.CommandText = queryString;
                 for (int i = 0; i < values.Length; ++i)
@@ -53,6 +57,7 @@ namespace DALTAFEN
             catch (Exception ex)
             {
                 Log(ex.Message);
+                throw;
             }
             return m_dbDataReader;
         }
@@ -168,10 +173,10 @@ namespace DALTAFEN
             try
             {
                 m_dbCommand = m_dbConnection.CreateCommand();
-                queryString = "select * from sqlite_master where name = @table and sql like @column;";
+                queryString = "select count(*) from sqlite_master where name = @table and sql like @column;";
                 m_dbCommand.CommandText = queryString;
                 m_dbCommand.Parameters.AddWithValue("@table", table ?? "");
-                m_dbCommand.Parameters.AddWithValue("@column", column ?? "");
+                m_dbCommand.Parameters.AddWithValue("@column", "%" + column + "%");
             }
             catch (Exception ex)
             {
