@@ -23,6 +23,9 @@ public class BillLibraryTests
         Assert.True(libMgr.GetInBillDataByIndex("010101001", CLBBillLibMgr.QG13BIllLIB, ref bill));
         Assert.Equal("平整场地/m2", bill.m_strName + "/" + bill.m_strUnit);
         Assert.Equal("土壤类别", bill.m_vItem[0].m_strName);
+        SLBBillData byIndex = null;
+        Assert.True(libMgr.GetBillLibData(CLBBillLibMgr.QG13BIllLIB).GetBillByIndex("010101001", ref byIndex));
+        Assert.Same(bill, byIndex);
 
         // The bill's chapter is found again from the root by its id, and its ancestors by depth.
         CLBBillDirectory chapter = bill.m_pParent;

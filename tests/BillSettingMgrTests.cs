@@ -56,6 +56,14 @@ public class BillSettingMgrTests
     }
 
     [Fact]
+    public void DrawingPathWithNoFolderIsRefused()
+    {
+        CMSCEBillSettingMgr mgr = CMSCEBillSettingMgr.GetInstancePtr();
+        Assert.False(mgr.SetDgnDocument("Tower.i.dgn", "Default"));
+        Assert.Null(mgr.GetProjectFileTile());
+    }
+
+    [Fact]
     public void BillIndexIsInternalExternalOrCustom()
     {
         CMSCEBillSettingMgr mgr = CMSCEBillSettingMgr.GetInstancePtr();

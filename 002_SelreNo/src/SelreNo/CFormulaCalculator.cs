@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using System.Windows.Forms;
 using Microsoft.JScript;
 using Microsoft.JScript.Vsa;
@@ -76,7 +77,7 @@ namespace SelreNo
                 this.m_mapJSMathName.Add("arccos", "Math.aCOS");
                 this.m_mapJSMathName.Add("arctan", "Math.aTAN");
                 this.m_mapJSMathName.Add("sqrt", "Math.sqrt");
-                this.m_mapJSMathName.Add("PI", Math.PI.ToString());
+                this.m_mapJSMathName.Add("PI", Math.PI.ToString(CultureInfo.InvariantCulture));
                 this.m_mapJSMathName.Add("sin", "Math.sin");
                 this.m_mapJSMathName.Add("cos", "Math.cos");
                 this.m_mapJSMathName.Add("tan", "Math.tan");
@@ -110,8 +111,8 @@ namespace SelreNo
                 this.m_mapUnitConvertValue.Add("km", 1 / 1000.0);
                 this.m_mapUnitConvertValue.Add("分米", 10);
                 this.m_mapUnitConvertValue.Add("dm", 10);
-                this.m_mapUnitConvertValue.Add("厘米", 10);
-                this.m_mapUnitConvertValue.Add("cm", 10);
+                this.m_mapUnitConvertValue.Add("厘米", 100);
+                this.m_mapUnitConvertValue.Add("cm", 100);
                 this.m_mapUnitConvertValue.Add("毫米", 1000);
                 this.m_mapUnitConvertValue.Add("mm", 1000);
                 this.m_mapUnitConvertValue.Add("吨", 1 / 1000.0);
@@ -120,14 +121,13 @@ namespace SelreNo
         }
 
         /// <summary>
-        /// Splits on every '^' and wraps each pair of neighbouring pieces in a power call. The
-        /// rewritten text is built only in the local strNewFormula and is not handed back to the
-        /// caller.
+        /// Splits on every '^' and wraps each power in turn in a power call, the text rewritten so
+        /// far being the front piece of the next one. Returns the rewritten formula.
         /// </summary>
-        protected void TransMathPow(String strFormula)
+        protected String TransMathPow(String strFormula)
         {
             //查找是否存在指数运算
-            String strNewFormula = null;
+            String strNewFormula = strFormula;
             // A formula with no '^' yields a one-element array, so nothing is rewritten.
             String[] vStrArray = strFormula.Split('^');
             int iCount = vStrArray.Length;
@@ -135,14 +135,15 @@ namespace SelreNo
             {
                 for (int i = 0; i < iCount - 1; i++)
                 {
-                    String strFront = vStrArray[i];
+                    String strFront = 0 == i ? vStrArray[i] : strNewFormula;
                     String strBack = vStrArray[i + 1];
                     String sPow = this.TransMathPowLeft(strFront);
-                    strNewFormula = strNewFormula + sPow + ",";
+                    strNewFormula = sPow + ",";
                     sPow = this.TransMathPowRight(strBack);
                     strNewFormula = strNewFormula + sPow;
                 }
             }
+            return strNewFormula;
         }
 
         protected bool CheckNumber(String str)
@@ -304,7 +305,7 @@ namespace SelreNo
                     }
                 }
             }
-            else if (strTmp == "M")
+            else if (strBack.StartsWith("Math."))
             {
                 // For a function call such as "Math.sin(...)", the depth stays -1 until the first
                 // '(' is seen. The call is then closed just after its matching ')'.
@@ -331,6 +332,24 @@ namespace SelreNo
                     else if (")" == strChar)
                     {
                         index--;
+                    }
+                }
+            }
+            else if ("-" == strTmp && length > 1)
+            {
+                // A negative exponent keeps its sign and ends where the rest of it ends.
+                strFormula = "-" + this.TransMathPowRight(strBack.Substring(1));
+            }
+            else if (char.IsLetter(strBack, 0))
+            {
+                // A named exponent, such as a dimension, ends at the first character that is
+                // neither a letter nor a digit.
+                for (int n = 0; n < length; n++)
+                {
+                    if (!char.IsLetterOrDigit(strBack, n))
+                    {
+                        strFormula = strBack.Insert(n, ")");
+                        break;
                     }
                 }
             }
@@ -370,7 +389,7 @@ namespace SelreNo
                 {
                     do
                     {
-                        if ((index - 1) > 0)
+                        if ((index - 1) >= 0)
                         {
                             strTmp = strFormula.Substring(index - 1, 1);
                             if (!this.m_listOperators.Contains(strTmp))
@@ -404,7 +423,7 @@ namespace SelreNo
             // example, "L*2" with L=3 and a factor of 1000 gives "(3*2)*1000".
             if (replace == true)
             {
-                strFormula = "(" + strFormula + ")" + "*" + dUnitValue.ToString();
+                strFormula = "(" + strFormula + ")" + "*" + dUnitValue.ToString(CultureInfo.InvariantCulture);
             }
             return true;
         }

@@ -215,6 +215,7 @@ namespace SelreNo
                     m_InBillData.Add(strQDName, pLib);
                     return true;
                 }
+                pLib.Dispose();
             }
             return false;
         }
@@ -229,6 +230,14 @@ namespace SelreNo
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose(bool bDisposing)
         {
+            // The loaded libraries hold their system modules until disposed.
+            if (null != m_InBillData)
+            {
+                foreach (CLBBillLibrary pLib in m_InBillData.Values)
+                {
+                    pLib.Dispose();
+                }
+            }
         }
 
         public void Dispose()

@@ -58,11 +58,11 @@ namespace SelreNo
         {
             return m_mapBill;
         }
-        public bool GetBillByIndex(String strIndex, SLBBillData sBillData)
+        public bool GetBillByIndex(String strIndex, ref SLBBillData sBillData)
         {
             if (m_mapBill.ContainsKey(strIndex))
             {
-                var data = m_mapBill[strIndex];
+                sBillData = m_mapBill[strIndex];
                 return true;
             }
             else

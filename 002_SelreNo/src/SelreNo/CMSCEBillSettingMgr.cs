@@ -124,9 +124,9 @@ namespace SelreNo
             string strFileName = null;
 
             // Returns the text between the last backslash and the first dot after it, so
-            // "C:\Proj\Tower.i.dgn" gives "Tower". With no dot the result is null.
+            // "C:\Proj\Tower.i.dgn" gives "Tower". With no dot or no backslash the result is null.
             slashIndex = m_strDgnFilePath.LastIndexOf(Path.DirectorySeparatorChar);
-            dotIndex = m_strDgnFilePath.IndexOf(".",slashIndex);
+            dotIndex = m_strDgnFilePath.IndexOf(".",slashIndex + 1);
             if (dotIndex >= 0 && slashIndex >= 0)
             {
                 strFileName = m_strDgnFilePath.Substring(slashIndex + 1, dotIndex - slashIndex - 1);
@@ -408,9 +408,9 @@ namespace SelreNo
             // "D:\Work\Hall.i.dgn", the ".i.dgn" match gives "D:\Work\Hall.evdafen". Trying ".dgn"
             // first would give "Hall.i.evdafen".
             int slashIndex = m_strDgnFilePath.LastIndexOf(Path.DirectorySeparatorChar);
-            int dotIndex = m_strDgnFilePath.IndexOf(".dgn.i.dgn", slashIndex);
-            dotIndex = dotIndex < 0 ? m_strDgnFilePath.IndexOf(".i.dgn", slashIndex) : dotIndex;
-            dotIndex = dotIndex < 0 ? m_strDgnFilePath.IndexOf(".dgn", slashIndex) : dotIndex;
+            int dotIndex = m_strDgnFilePath.IndexOf(".dgn.i.dgn", slashIndex + 1);
+            dotIndex = dotIndex < 0 ? m_strDgnFilePath.IndexOf(".i.dgn", slashIndex + 1) : dotIndex;
+            dotIndex = dotIndex < 0 ? m_strDgnFilePath.IndexOf(".dgn", slashIndex + 1) : dotIndex;
             if (dotIndex >= 0 && slashIndex >= 0)
             {
                 int strInex = slashIndex + 1;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace SelreNo.BillResourse
 {
@@ -32,8 +33,8 @@ namespace SelreNo.BillResourse
                 m_mapJSMathName.Add("arccos", "Math.aCOS");
                 m_mapJSMathName.Add("arctan", "Math.aTAN");
                 m_mapJSMathName.Add("sqrt", "Math.sqrt");
-                // PI is turned into its numeric text in the current culture format.
-                m_mapJSMathName.Add("PI", Math.PI.ToString());
+                // PI is turned into its numeric text, with a dot whatever the culture.
+                m_mapJSMathName.Add("PI", Math.PI.ToString(CultureInfo.InvariantCulture));
                 m_mapJSMathName.Add("sin", "Math.sin");
                 m_mapJSMathName.Add("cos", "Math.cos");
                 m_mapJSMathName.Add("tan", "Math.tan");
@@ -79,14 +80,14 @@ namespace SelreNo.BillResourse
         }
 
         /// <summary>
-        /// Splits on '^'. For each power it wraps the left operand with "Math.pow(" and closes the
-        /// right operand with ")", joining them with a comma, so "2^3" yields the pieces
-        /// "Math.pow(2" and "3)".
+        /// Splits on '^'. For each power in turn it wraps the left operand, taken from the text
+        /// rewritten so far, with "Math.pow(" and closes the right operand with ")", joining them
+        /// with a comma, so "2^3" yields "Math.pow(2,3)". Returns the rewritten formula.
         /// </summary>
-        protected void TransMathPow(string strFormula)
+        protected string TransMathPow(string strFormula)
         {
             int i;
-            string strTData = null;
+            string strTData = strFormula;
             int dCount;
             string[] pSrr;
 
@@ -97,10 +98,10 @@ namespace SelreNo.BillResourse
                 string strData;
                 for (i = 0; i < dCount - 1; i++)
                 {
-                    strData = pSrr[i];
+                    strData = 0 == i ? pSrr[i] : strTData;
                     string strFrontData = this.TransMathPowLeft(strData);
 
-                    strTData += strFrontData + ",";
+                    strTData = strFrontData + ",";
 
                     int index = i + 1;
                     string temData = pSrr[index];
@@ -108,6 +109,7 @@ namespace SelreNo.BillResourse
                     strTData += strBackData;
                 }
             }
+            return strTData;
         }
 
         /// <summary>
@@ -228,8 +230,8 @@ namespace SelreNo.BillResourse
 
         /// <summary>
         /// Finds where the exponent after a '^' ends and inserts ")" there. The exponent may be a
-        /// parenthesised group, a number, or a "Math." call with its parentheses. If no end is
-        /// found, ")" is appended.
+        /// parenthesised group, a number, a "Math." call with its parentheses, a signed exponent or
+        /// a name. If no end is found, ")" is appended.
         /// </summary>
         protected string TransMathPowRight(string strBack)
         {
@@ -282,7 +284,7 @@ namespace SelreNo.BillResourse
                     }
                 }
             }
-            else if (str == "M")
+            else if (strBack.StartsWith("Math."))
             {
                 // -1 means no '(' has been seen yet, so the name before the call's first
                 // parenthesis is kept inside the exponent.
@@ -321,6 +323,24 @@ namespace SelreNo.BillResourse
                     }
                 }
             }
+            else if ("-" == str && nCount > 1)
+            {
+                // A negative exponent keeps its sign and ends where the rest of it ends.
+                pNewData = "-" + this.TransMathPowRight(strBack.Substring(1));
+            }
+            else if (char.IsLetter(strBack, 0))
+            {
+                // A named exponent, such as a dimension, ends at the first character that is
+                // neither a letter nor a digit.
+                for (i = 0; i < nCount; i++)
+                {
+                    if (!char.IsLetterOrDigit(strBack, i))
+                    {
+                        pNewData = strBack.Insert(i, ")");
+                        break;
+                    }
+                }
+            }
 
             if (pNewData == null)
             {
@@ -348,9 +368,8 @@ namespace SelreNo.BillResourse
                 while (-1 != nTemIndex)
                 {
                     string strOtherCharacter;
-                    // The check uses "> 0", so a character at index 0 before the name is never
-                    // tested; only a name that starts the formula skips the left check.
-                    if (nTemIndex - 1 > 0)
+                    // Only a name that starts the formula skips the left check.
+                    if (nTemIndex - 1 >= 0)
                     {
                         strOtherCharacter = strFormula.Substring(nTemIndex - 1, 1);
                         if (!m_listOperators.Contains(strOtherCharacter))
@@ -393,7 +412,7 @@ namespace SelreNo.BillResourse
             // A formula with no replacements is left unscaled, yet the call still returns true.
             if (bReplaced)
             {
-                strFormula = "(" + strFormula + ")*" + dUnitValue.ToString();
+                strFormula = "(" + strFormula + ")*" + dUnitValue.ToString(CultureInfo.InvariantCulture);
             }
             return true;
         }

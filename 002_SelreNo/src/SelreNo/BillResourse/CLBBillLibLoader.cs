@@ -41,13 +41,13 @@ namespace SelreNo.BillResourse
         {
             return m_mapBill;
         }
-        public bool GetBillByIndex(string strIndex, SLBBillData sBillData)
+        public bool GetBillByIndex(string strIndex, ref SLBBillData sBillData)
         {
-            // A null map or null strIndex throws here; the result only says whether the index
-            // exists.
+            // A null map or null strIndex throws here; sBillData is left unchanged when the index
+            // does not exist.
             if (m_mapBill.ContainsKey(strIndex))
             {
-                SLBBillData curBillData = m_mapBill[strIndex];
+                sBillData = m_mapBill[strIndex];
                 return true;
             }
             else

@@ -77,12 +77,12 @@ namespace SelreNo.BillResourse
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public bool GetBillByIndex(string strIndex, SLBBillData sBillData)
+        public bool GetBillByIndex(string strIndex, ref SLBBillData sBillData)
         {
             bool result;
             if (m_mapBill.ContainsKey(strIndex))
             {
-                SLBBillData billData = m_mapBill[strIndex];
+                sBillData = m_mapBill[strIndex];
                 result = true;
             }
             else
