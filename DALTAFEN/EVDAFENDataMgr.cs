@@ -35,7 +35,7 @@ namespace DALTAFEN
         private ProjectInfo       m_projectInfo;
         private List<ExternalBill>  m_externalBillList;
         private List<PartRuleNode>  m_partRuleNodeList;
-        private List<ModelPartInfo> m_modePartInfoList;
+        private List<ModelPartInfo> m_modelPartInfoList;
         private Dictionary<string, List<SettingBill>> m_settingBillDic;
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace DALTAFEN
                 m_RWDaltaFen.ReadProjectInfo(out m_projectInfo);
                 m_externalBillList  = m_RWDaltaFen.ReadExternalBill();
                 m_partRuleNodeList  = m_RWDaltaFen.ReadPartRuleLib();
-                m_modePartInfoList  = m_RWDaltaFen.ReadModelPartInfo();
+                m_modelPartInfoList = m_RWDaltaFen.ReadModelPartInfo();
                 m_settingBillDic    = m_RWDaltaFen.ReadBillSetting();
             }
             return true;
@@ -80,7 +80,7 @@ namespace DALTAFEN
         }
         public void SaveModelPartInfo()
         {
-            m_RWDaltaFen.WriteModelPartInfo(m_modePartInfoList);
+            m_RWDaltaFen.WriteModelPartInfo(m_modelPartInfoList);
         }
 
         public string ProductType
@@ -122,8 +122,8 @@ namespace DALTAFEN
         }
         public List<ModelPartInfo> ModelPartInfos
         {
-            get                 { return m_modePartInfoList;   }
-            set                 { m_modePartInfoList = value;  }
+            get                 { return m_modelPartInfoList;   }
+            set                 { m_modelPartInfoList = value;  }
         }
         public Dictionary<string,List<SettingBill>> SettingBills
         {
@@ -154,10 +154,10 @@ namespace DALTAFEN
                 m_partRuleNodeList.Clear();
                 m_partRuleNodeList = null;
             }
-            if(m_modePartInfoList != null)
+            if(m_modelPartInfoList != null)
             {
-                m_modePartInfoList.Clear();
-                m_modePartInfoList = null;
+                m_modelPartInfoList.Clear();
+                m_modelPartInfoList = null;
             }
         }
     }

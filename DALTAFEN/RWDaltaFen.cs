@@ -581,7 +581,7 @@ namespace DALTAFEN
                 }
                 #endregion
 
-                #region -RecordedEVDAFEN
+                #region -RecordedBill
                 // Appended as the last column, which is why WriteBillSetting passes the model name
                 // last.
                 string modelName = "ModelName";

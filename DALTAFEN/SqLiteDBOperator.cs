@@ -301,21 +301,21 @@ namespace DALTAFEN
         /// </summary>
         public SQLiteDataReader CreateTable(string tableName, string[] colNames, string[] colTypes)
         {
-            string cost = "CREATE TABLE IF NOT EXISTS " + tableName + "( " + colNames[0] + " " + colTypes[0];
+            string queryString = "CREATE TABLE IF NOT EXISTS " + tableName + "( " + colNames[0] + " " + colTypes[0];
             for (int i = 1; i < colNames.Length; ++i)
             {
-                cost += ", " + colNames[i] + " " + colTypes[i];
+                queryString += ", " + colNames[i] + " " + colTypes[i];
             }
-            cost += "  ) ";
+            queryString += "  ) ";
 
-            return ExecuteQuery(cost);
+            return ExecuteQuery(queryString);
         }
 
-        public SQLiteDataReader CreateColumn(string tableName, string colNames, string colTypes)
+        public SQLiteDataReader CreateColumn(string tableName, string colName, string colType)
         {
-            string cost = "ALTER TABLE " + tableName + " ADD " + colNames + " " + colTypes;
+            string queryString = "ALTER TABLE " + tableName + " ADD " + colName + " " + colType;
 
-            return ExecuteQuery(cost);
+            return ExecuteQuery(queryString);
         }
 
         /// <summary>
