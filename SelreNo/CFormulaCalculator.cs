@@ -137,10 +137,7 @@ namespace SelreNo
                 {
                     String strFront = 0 == i ? vStrArray[i] : strNewFormula;
                     String strBack = vStrArray[i + 1];
-                    String sPow = this.TransMathPowLeft(strFront);
-                    strNewFormula = sPow + ",";
-                    sPow = this.TransMathPowRight(strBack);
-                    strNewFormula = strNewFormula + sPow;
+                    strNewFormula = this.TransMathPowLeft(strFront) + "," + this.TransMathPowRight(strBack);
                 }
             }
             return strNewFormula;
@@ -202,7 +199,7 @@ namespace SelreNo
             int index;
             String s;
             int length = strFront.Length;
-            int num3 = -1;
+            int nDepth = -1;
             String strFormula = null;
             // If the base is not parenthesised, it is a run of digits and dots, and the scan walks
             // back until a character outside that run.
@@ -225,19 +222,19 @@ namespace SelreNo
                 // If the base ends in ')', the scan walks back to its matching '(' by depth
                 // counting. It then keeps going over letters and dots of a function name such as
                 // "Math.sqrt".
-                num3 = 1;
+                nDepth = 1;
                 for (index = length - 2; index > 0; index--)
                 {
                     s = strFront.Substring(index, 1);
-                    if (0 != num3)
+                    if (0 != nDepth)
                     {
                         if (")" == s)
                         {
-                            num3++;
+                            nDepth++;
                         }
                         else if ("(" == s)
                         {
-                            num3--;
+                            nDepth--;
                         }
                         continue;
                     }
@@ -262,21 +259,21 @@ namespace SelreNo
         /// </summary>
         protected string TransMathPowRight(String strBack)
         {
-            int index = -1;
+            int nCallDepth = -1;
             int length = strBack.Length;
-            int num3 = -1;
+            int nDepth = -1;
             String strFormula = null;
             String strTmp = strBack.Substring(0, 1);
             String strChar;
             if ("(" == strTmp)
             {
-                num3 = 1;
+                nDepth = 1;
                 // Depth starts at 1 for the leading '('. The ')' goes in at the first character
                 // after the depth returns to 0.
                 for (int i = 1; i < length; i++)
                 {
                     strChar = strBack.Substring(i, 1);
-                    if (0 == num3)
+                    if (0 == nDepth)
                     {
                         strFormula = strBack.Insert(i, ")");
                         break;
@@ -284,11 +281,11 @@ namespace SelreNo
 
                     if ("(" == strChar)
                     {
-                        num3++;
+                        nDepth++;
                     }
                     else if (")" == strChar)
                     {
-                        num3--;
+                        nDepth--;
                     }
                 }
             }
@@ -309,29 +306,29 @@ namespace SelreNo
             {
                 // For a function call such as "Math.sin(...)", the depth stays -1 until the first
                 // '(' is seen. The call is then closed just after its matching ')'.
-                index = -1;
+                nCallDepth = -1;
                 for (int k = 0; k < length; k++)
                 {
                     strChar = strBack.Substring(k, 1);
-                    if (0 == index)
+                    if (0 == nCallDepth)
                     {
                         strFormula = strBack.Insert(k, ")");
                         break;
                     }
                     if ("(" == strChar)
                     {
-                        if (-1 == index)
+                        if (-1 == nCallDepth)
                         {
-                            index = 1;
+                            nCallDepth = 1;
                         }
                         else
                         {
-                            index++;
+                            nCallDepth++;
                         }
                     }
                     else if (")" == strChar)
                     {
-                        index--;
+                        nCallDepth--;
                     }
                 }
             }
@@ -369,7 +366,6 @@ namespace SelreNo
         protected bool ReplaceDimension(double dUnitValue, ref String strFormula, List<SCalculatedProperty> geoDims)
         {
             int index;
-            SCalculatedProperty property;
             int length;
             int localStart;
             String strTmp;
@@ -377,9 +373,8 @@ namespace SelreNo
             bool replace = false;
             int formulaLen = strFormula.Length;
             //循环查找公式中包括的尺寸
-            foreach (SCalculatedProperty cProperty in geoDims)
+            foreach (SCalculatedProperty property in geoDims)
             {
-                property = cProperty;
                 length = property.propertyName.Length;
                 // Each property is searched from the start of the current text, so values inserted
                 // by earlier properties are searched too.
@@ -401,13 +396,10 @@ namespace SelreNo
                             if (!this.m_listOperators.Contains(strNext))
                                 return false;
                         }
-                        string strMid = strFormula.Remove(index, length);
-                        strFormula = strMid;
-                        string strEnd = strMid.Insert(index, property.propertyValue);
-                        strFormula = strEnd;
+                        strFormula = strFormula.Remove(index, length).Insert(index, property.propertyValue);
                         replace = true;
                         //公式长度发生变化
-                        formulaLen = strEnd.Length;
+                        formulaLen = strFormula.Length;
                         // Searching resumes after the inserted value, so a value containing the
                         // name is not replaced again.
                         localStart = property.propertyValue.Length + index;

@@ -87,29 +87,23 @@ namespace SelreNo.BillResourse
         protected string TransMathPow(string strFormula)
         {
             int i;
-            string strTData = strFormula;
-            int dCount;
-            string[] pSrr;
+            string strNewFormula = strFormula;
+            int nCount;
+            string[] vStrArray;
 
-            pSrr = strFormula.Split(new char[] { '^' });
-            dCount = pSrr.Length;
-            if (1 != dCount)
+            vStrArray = strFormula.Split(new char[] { '^' });
+            nCount = vStrArray.Length;
+            if (1 != nCount)
             {
-                string strData;
-                for (i = 0; i < dCount - 1; i++)
+                string strFront;
+                for (i = 0; i < nCount - 1; i++)
                 {
-                    strData = 0 == i ? pSrr[i] : strTData;
-                    string strFrontData = this.TransMathPowLeft(strData);
-
-                    strTData = strFrontData + ",";
-
-                    int index = i + 1;
-                    string temData = pSrr[index];
-                    string strBackData = this.TransMathPowRight(temData);
-                    strTData += strBackData;
+                    strFront = 0 == i ? vStrArray[i] : strNewFormula;
+                    strNewFormula = this.TransMathPowLeft(strFront) + ",";
+                    strNewFormula += this.TransMathPowRight(vStrArray[i + 1]);
                 }
             }
-            return strTData;
+            return strNewFormula;
         }
 
         /// <summary>
@@ -168,8 +162,8 @@ namespace SelreNo.BillResourse
         protected string TransMathPowLeft(string strFront)
         {
             int nCount;
-            int i, per;
-            string str, pNewData = null;
+            int i, nDepth;
+            string str, strNewFormula = null;
             nCount = strFront.Length;
 
             str = strFront.Substring(nCount - 1, 1);
@@ -179,53 +173,53 @@ namespace SelreNo.BillResourse
                 // gets "Math.pow(" at the front through the fallback below.
                 for (i = nCount - 1; i > 0; i--)
                 {
-                    string temData = strFront.Substring(i, 1);
-                    if (this.CheckNumber(temData))
+                    string strChar = strFront.Substring(i, 1);
+                    if (this.CheckNumber(strChar))
                     {
                         continue;
                     }
                     else
                     {
-                        pNewData = strFront.Insert(i + 1, "Math.pow(");
+                        strNewFormula = strFront.Insert(i + 1, "Math.pow(");
                         break;
                     }
                 }
             }
             else
             {
-                // per counts open parentheses while scanning leftward. It reaches 0 at the
+                // nDepth counts open parentheses while scanning leftward. It reaches 0 at the
                 // matching '(', and after that only function-name characters extend the base.
-                per = 1;
+                nDepth = 1;
                 for (i = nCount - 2; i > 0; i--)
                 {
-                    string temData = strFront.Substring(i, 1);
-                    if (0 == per)
+                    string strChar = strFront.Substring(i, 1);
+                    if (0 == nDepth)
                     {
-                        if (!this.CheckChar(temData))
+                        if (!this.CheckChar(strChar))
                         {
-                            pNewData = strFront.Insert(i + 1, "Math.pow(");
+                            strNewFormula = strFront.Insert(i + 1, "Math.pow(");
                             break;
                         }
                     }
                     else
                     {
-                        if (temData == ")")
+                        if (strChar == ")")
                         {
-                            per += 1;
+                            nDepth += 1;
                         }
-                        else if (temData == "(")
+                        else if (strChar == "(")
                         {
-                            per -= 1;
+                            nDepth -= 1;
                         }
                     }
                 }
             }
 
-            if (pNewData == null)
+            if (strNewFormula == null)
             {
-                pNewData = strFront.Insert(0, "Math.pow(");
+                strNewFormula = strFront.Insert(0, "Math.pow(");
             }
-            return pNewData;
+            return strNewFormula;
         }
 
         /// <summary>
@@ -235,34 +229,34 @@ namespace SelreNo.BillResourse
         /// </summary>
         protected string TransMathPowRight(string strBack)
         {
-            int per;
-            string pNewData = null;
+            int nDepth;
+            string strNewFormula = null;
             int nCount = strBack.Length;
 
             int i;
             string str = strBack.Substring(0, 1);
             if ("(" == str)
             {
-                per = 1;
+                nDepth = 1;
                 for (i = 1; i < nCount; i++)
                 {
-                    string temData = strBack.Substring(i, 1);
-                    if (0 != per)
+                    string strChar = strBack.Substring(i, 1);
+                    if (0 != nDepth)
                     {
-                        if ("(" == temData)
+                        if ("(" == strChar)
                         {
-                            per += 1;
+                            nDepth += 1;
                         }
-                        else if (temData == ")")
+                        else if (strChar == ")")
                         {
-                            per -= 1;
+                            nDepth -= 1;
                         }
                         continue;
                     }
 
                     else
                     {
-                        pNewData = strBack.Insert(i, ")");
+                        strNewFormula = strBack.Insert(i, ")");
                         break;
                     }
                 }
@@ -272,14 +266,14 @@ namespace SelreNo.BillResourse
             {
                 for (i = 0; i < nCount; i++)
                 {
-                    string temData = strBack.Substring(i, 1);
-                    if (this.CheckNumber(temData))
+                    string strChar = strBack.Substring(i, 1);
+                    if (this.CheckNumber(strChar))
                     {
                         continue;
                     }
                     else
                     {
-                        pNewData = strBack.Insert(i, ")");
+                        strNewFormula = strBack.Insert(i, ")");
                         break;
                     }
                 }
@@ -288,27 +282,27 @@ namespace SelreNo.BillResourse
             {
                 // -1 means no '(' has been seen yet, so the name before the call's first
                 // parenthesis is kept inside the exponent.
-                per = -1;
+                nDepth = -1;
                 for (i = 0; i < nCount; i++)
                 {
-                    string temData = strBack.Substring(i, 1);
-                    if (0 != per)
+                    string strChar = strBack.Substring(i, 1);
+                    if (0 != nDepth)
                     {
-                        if ("(" == temData)
+                        if ("(" == strChar)
                         {
-                            if (-1 == per)
+                            if (-1 == nDepth)
                             {
-                                per = 1;
+                                nDepth = 1;
                             }
                             else
                             {
-                                per += 1;
+                                nDepth += 1;
                             }
                             continue;
                         }
-                        else if (temData == ")")
+                        else if (strChar == ")")
                         {
-                            per -= 1;
+                            nDepth -= 1;
                             continue;
                         }
                         else
@@ -318,7 +312,7 @@ namespace SelreNo.BillResourse
                     }
                     else
                     {
-                        pNewData = strBack.Insert(i, ")");
+                        strNewFormula = strBack.Insert(i, ")");
                         break;
                     }
                 }
@@ -326,7 +320,7 @@ namespace SelreNo.BillResourse
             else if ("-" == str && nCount > 1)
             {
                 // A negative exponent keeps its sign and ends where the rest of it ends.
-                pNewData = "-" + this.TransMathPowRight(strBack.Substring(1));
+                strNewFormula = "-" + this.TransMathPowRight(strBack.Substring(1));
             }
             else if (char.IsLetter(strBack, 0))
             {
@@ -336,17 +330,17 @@ namespace SelreNo.BillResourse
                 {
                     if (!char.IsLetterOrDigit(strBack, i))
                     {
-                        pNewData = strBack.Insert(i, ")");
+                        strNewFormula = strBack.Insert(i, ")");
                         break;
                     }
                 }
             }
 
-            if (pNewData == null)
+            if (strNewFormula == null)
             {
-                pNewData = strBack + ")";
+                strNewFormula = strBack + ")";
             }
-            return pNewData;
+            return strNewFormula;
         }
 
         /// <summary>
@@ -358,12 +352,10 @@ namespace SelreNo.BillResourse
         protected bool ReplaceDimension(double dUnitValue, ref string strFormula, List<SCalculatedProperty> geoDims)
         {
             bool bReplaced = false;
-            int strFormulaLength = strFormula.Length;
-            string strTemName;
+            int nFormulaLength = strFormula.Length;
             foreach (SCalculatedProperty geoDim in geoDims)
             {
-                strTemName = geoDim.propertyName;
-                int nTemNameCount = strTemName.Length;
+                int nTemNameCount = geoDim.propertyName.Length;
                 int nTemIndex = strFormula.IndexOf(geoDim.propertyName);
                 while (-1 != nTemIndex)
                 {
@@ -377,7 +369,7 @@ namespace SelreNo.BillResourse
                             return false;
                         }
                     }
-                    if (nTemIndex + nTemNameCount < strFormulaLength)
+                    if (nTemIndex + nTemNameCount < nFormulaLength)
                     {
                         strOtherCharacter = strFormula.Substring(nTemIndex + nTemNameCount, 1);
                         if (!m_listOperators.Contains(strOtherCharacter))
@@ -386,19 +378,16 @@ namespace SelreNo.BillResourse
                         }
                     }
 
-                    string strTemFormula = strFormula.Remove(nTemIndex, nTemNameCount);
-                    strFormula = strTemFormula;
-                    strTemFormula = strTemFormula.Insert(nTemIndex, geoDim.propertyValue);
-                    strFormula = strTemFormula;
+                    strFormula = strFormula.Remove(nTemIndex, nTemNameCount).Insert(nTemIndex, geoDim.propertyValue);
                     bReplaced = true;
 
                     // The length is refreshed after each swap because the value can differ in
                     // length from the name.
-                    strFormulaLength = strTemFormula.Length;
+                    nFormulaLength = strFormula.Length;
                     // The search restarts after the inserted value, so a value that contains the
                     // name is not replaced again.
                     int nIndex = geoDim.propertyValue.Length + nTemIndex;
-                    if (nIndex >= strFormulaLength)
+                    if (nIndex >= nFormulaLength)
                     {
                         break;
                     }
