@@ -9,11 +9,6 @@ namespace SelreNo
 
         public CUnit(string strName, string strUnit)
         {
-            // Both fields are overwritten straight away, so this null assignment has no lasting
-            // effect.
-            name = null;
-            unit = null;
-
             name = strName;
             unit = strUnit;
         }

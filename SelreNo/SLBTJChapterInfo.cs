@@ -7,9 +7,8 @@ namespace SelreNo
         /// </summary>
         public SLBTJChapterInfo()
         {
-            string str        = "";
-            this.strChapterName = str;
-            this.strOrderID      = str;
+            this.strChapterName = "";
+            this.strOrderID      = "";
         }
 
         public string strChapterName;

@@ -7,12 +7,10 @@ namespace SelreNo
 /// </summary>
 internal class CCategoryConfig
 {
-    #region Init0
     #region ctor
     public CCategoryConfig()
     {
     }
-    #endregion
     #endregion
 }
     /// <summary>
@@ -20,12 +18,10 @@ internal class CCategoryConfig
 /// </summary>
 public class CCertUtil
 {
-    #region Init0
     #region ctor
     public CCertUtil()
     {
     }
-    #endregion
     #endregion
 }
     /// <summary>
@@ -33,12 +29,10 @@ public class CCertUtil
 /// </summary>
 public class CCommonTools
 {
-    #region Init0
     #region ctor
     public CCommonTools()
     {
     }
-    #endregion
     #endregion
 }
     /// <summary>
@@ -46,12 +40,10 @@ public class CCommonTools
 /// </summary>
 public class SCalculatedProperty
 {
-    #region Init0
     #region ctor
     public SCalculatedProperty()
     {
     }
-    #endregion
     #endregion
 
     #region Fields
@@ -65,22 +57,19 @@ public class SCalculatedProperty
 /// </summary>
 public class SCustomBillData
 {
-    #region Init0
     #region ctor
     public SCustomBillData()
     {
         // -1 marks a bill item that has not been given an index yet, so any real index is 0 or
         // above.
         nIndex      = -1;
-        // All four strings start as one empty string instead of null, so code that reads a new
+        // All four strings start as an empty string instead of null, so code that reads a new
         // item can concatenate or compare them without a null check.
-        System.String   strEmpty = "";
-        strName     = strEmpty;
-        strCharacter= strEmpty;
-        strUnit     = strEmpty;
-        strFormula  = strEmpty;
+        strName     = "";
+        strCharacter= "";
+        strUnit     = "";
+        strFormula  = "";
     }
-    #endregion
     #endregion
 
     #region Fields
@@ -96,12 +85,10 @@ public class SCustomBillData
 /// </summary>
 public class SMergedBillQuantity
 {
-    #region Init0
     #region ctor
     public SMergedBillQuantity()
     {
     }
-    #endregion
     #endregion
 
     #region Fields
@@ -120,7 +107,6 @@ public class SMergedBillQuantity
 /// </summary>
 public class SElementTypeBillData
 {
-    #region Init0
     #region ctor
     public SElementTypeBillData()
     {
@@ -129,7 +115,6 @@ public class SElementTypeBillData
         // assigned.
         m_CateTypeIDToBillData = new System.Collections.Generic.Dictionary<System.String, System.Collections.Generic.List<SCustomBillData>>();
     }
-    #endregion
     #endregion
 
     #region Fields
@@ -145,12 +130,10 @@ public class SElementTypeBillData
 /// </summary>
 public class SElementCatalogue
 {
-    #region Init0
     #region ctor
     public SElementCatalogue()
     {
     }
-    #endregion
     #endregion
 
     #region Fields
@@ -166,12 +149,10 @@ public class SElementCatalogue
 /// </summary>
 public class SpecBillFormula
 {
-    #region Init0
     #region ctor
     public SpecBillFormula()
     {
     }
-    #endregion
     #endregion
 
     #region Fields
@@ -190,12 +171,10 @@ public class SpecBillFormula
 /// </summary>
 public class BillCharacterParam
 {
-    #region Init0
     #region ctor
     public BillCharacterParam()
     {
     }
-    #endregion
     #endregion
 
     #region Fields
@@ -208,12 +187,10 @@ public class BillCharacterParam
 /// </summary>
 public class BillCharacterCategory
 {
-    #region Init0
     #region ctor
     public BillCharacterCategory()
     {
     }
-    #endregion
     #endregion
 
     #region Fields
