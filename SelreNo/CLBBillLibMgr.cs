@@ -24,7 +24,7 @@ namespace SelreNo
         {
             if (m_instance != null)
             {
-                (m_instance as IDisposable)?.Dispose();
+                m_instance.Dispose();
 
                 // After release, the next GetInstancePtr builds a new manager with empty tables,
                 // so InitQDK must run again.
@@ -184,16 +184,16 @@ namespace SelreNo
             String strModuleDir = null;
             int nPos;
 
-            String content = Assembly.GetExecutingAssembly().Location;
+            String strModulePath = Assembly.GetExecutingAssembly().Location;
 
-            nPos = content.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+            nPos = strModulePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 
             if (nPos != -1)
             {
                 // Keeps the trailing backslash so a file name can be appended directly. For
                 // example, "D:\\app\\x.dll" becomes "D:\\app\\". Returns null when the path has no
                 // backslash.
-                strModuleDir = content.Remove(nPos + 1, content.Length - nPos - 1);
+                strModuleDir = strModulePath.Remove(nPos + 1, strModulePath.Length - nPos - 1);
             }
 
             return strModuleDir;
@@ -220,7 +220,7 @@ namespace SelreNo
             return false;
         }
 
-        #region  垂用变量
+        #region  成员变量
         private static CLBBillLibMgr m_instance = null;
         private Dictionary<String, CLBBillLibrary> m_InBillData;  //清单名称 -> 清单底层数据
         private Dictionary<String, SLBBillData> m_ExBillData;    //清单索引 -> 清单数据 //外部清单

@@ -33,19 +33,19 @@ namespace SelreNo
             // Clearing the pointer makes a second call do nothing.
             if (null != m_pModule)
             {
-                Module1.delete((void*)m_pModule, (ulong)sizeof(IMemModule));
+                Module1.delete(m_pModule, (ulong)sizeof(IMemModule));
                 m_pModule = null;
             }
         }
 
         /// <summary>
         /// Reads the .qdk file at strPath into the chapter tree and the index -> bill map. Without
-        /// bUpdata an already loaded library is kept. A missing or unreadable file returns false and
+        /// bUpdate an already loaded library is kept. A missing or unreadable file returns false and
         /// leaves the library invalid.
         /// </summary>
-        public bool InitQingDanLib(String strPath, bool bLoadDirectory, bool bUpdata)
+        public bool InitQingDanLib(String strPath, bool bLoadDirectory, bool bUpdate)
         {
-            if (!bUpdata && null != m_pRoot)
+            if (!bUpdate && null != m_pRoot)
             {
                 return true;
             }

@@ -5,7 +5,7 @@ namespace SelreNo
 {
     public partial class CLBExportPDS : IDisposable
     {
-        #region IDipose
+        #region IDispose
 
         protected virtual void Dispose(bool disposing)
         {
@@ -31,7 +31,7 @@ namespace SelreNo
         }
         #endregion
 
-        #region private Funation
+        #region private Function
 
         private string m_strTempLbwtPath;
 

@@ -12,5 +12,5 @@ internal struct CLBIMDBOperation
     /// The attribute fixes the size at 48 bytes, so this single field does not define the struct's
     /// full layout.
     /// </summary>
-    private long tcb;
+    private long m_data;
 }

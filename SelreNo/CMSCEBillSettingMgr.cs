@@ -33,7 +33,7 @@ namespace SelreNo
             m_pRWBillData = null;
             m_strSelectedLibName = null;
             m_strTempDBPath = null;
-            m_strLbwtFilePath = null;
+            m_strDaltaFenFilePath = null;
             m_strElementTypeID = null;
             m_strDgnFilePath = null;
             m_strDgnModelName = null;
@@ -58,7 +58,7 @@ namespace SelreNo
             }
             catch
             {
-                Module1.delete((void*)pAllocated, 16ul);
+                Module1.delete(pAllocated, 16ul);
                 throw;
             }
             // The pointer is global, not per instance. A second construction overwrites it, and if
@@ -90,7 +90,7 @@ namespace SelreNo
         {
             if (null != m_instance)
             {
-                ((IDisposable)m_instance).Dispose();
+                m_instance.Dispose();
                 // Cleared after Dispose so a later GetInstancePtr never returns the disposed
                 // object.
                 m_instance = null;
@@ -269,14 +269,14 @@ namespace SelreNo
                     // When no database exists beside the drawing, the bills in memory are emptied
                     // and the template is copied in to create one, so the load below always has a
                     // file.
-                    if(!File.Exists(m_strLbwtFilePath))
+                    if(!File.Exists(m_strDaltaFenFilePath))
                     {
                     
                         ClearBillData();
-                        File.Copy(m_strTempDBPath, m_strLbwtFilePath);
+                        File.Copy(m_strTempDBPath, m_strDaltaFenFilePath);
                     } 
                     // On failure the flag stays true, so the next call retries the load.
-                    if (!m_pRWBillData.LoadBillDBData(m_strLbwtFilePath, m_strTempDBPath))
+                    if (!m_pRWBillData.LoadBillDBData(m_strDaltaFenFilePath, m_strTempDBPath))
                     {
                         ClearBillData();
 
@@ -295,7 +295,7 @@ namespace SelreNo
                   
                     // Get the external bill data to library manager.
                     CLBBillLibMgr.GetInstancePtr().SetExternalBillData(
-                        m_pRWBillData.GetExtenalBillData());
+                        m_pRWBillData.GetExternalBillData());
 
                     // Cleared only after every step above has succeeded.
                     m_bIsDocUpdated = false;
@@ -358,7 +358,7 @@ namespace SelreNo
         }
         #endregion
 
-        #region IDipose
+        #region IDispose
 
         private unsafe void ReleaseUtilInterface()
         {
@@ -368,7 +368,7 @@ namespace SelreNo
             {
                 KnSbInterface* pUtilInterface = Module1.g_pUtilInterface;
                 Module1.DestructUtilInterface(pUtilInterface);
-                Module1.delete((void*)pUtilInterface, 16ul);
+                Module1.delete(pUtilInterface, 16ul);
                 Module1.g_pUtilInterface = null;
             }
         }
@@ -403,7 +403,7 @@ namespace SelreNo
         {
             // Reset first, so a path that cannot be derived returns false instead of reusing the
             // previous drawing's file.
-            m_strLbwtFilePath = null;
+            m_strDaltaFenFilePath = null;
             // Derives the .evdafen path beside the drawing, trying suffixes longest first. For
             // "D:\Work\Hall.i.dgn", the ".i.dgn" match gives "D:\Work\Hall.evdafen". Trying ".dgn"
             // first would give "Hall.i.evdafen".
@@ -413,12 +413,12 @@ namespace SelreNo
             dotIndex = dotIndex < 0 ? m_strDgnFilePath.IndexOf(".dgn", slashIndex + 1) : dotIndex;
             if (dotIndex >= 0 && slashIndex >= 0)
             {
-                int strInex = slashIndex + 1;
-                string strFileName = m_strDgnFilePath.Substring(strInex, dotIndex - slashIndex - 1);
-                m_strLbwtFilePath = m_strDgnFilePath.Substring(0, strInex) + strFileName + ".evdafen";
+                int nNameIndex = slashIndex + 1;
+                string strFileName = m_strDgnFilePath.Substring(nNameIndex, dotIndex - slashIndex - 1);
+                m_strDaltaFenFilePath = m_strDgnFilePath.Substring(0, nNameIndex) + strFileName + ".evdafen";
             }
             
-            if (string.IsNullOrEmpty(m_strLbwtFilePath))
+            if (string.IsNullOrEmpty(m_strDaltaFenFilePath))
             {
                 return false;
             }
@@ -456,23 +456,23 @@ namespace SelreNo
 
                 if (m_mapSpecCalcPropID == null)
                 {
-                    strJsonParametres = System.IO.File.ReadAllText(@jsonPath + "\\SpecParameter.json");
+                    strJsonParametres = System.IO.File.ReadAllText(jsonPath + "\\SpecParameter.json");
                     m_mapSpecCalcPropID = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, bool>>(strJsonParametres);
                 }
                 if (m_mapBillSpecFormula == null)
                 {
-                    strJsonFormulas = System.IO.File.ReadAllText(@jsonPath + "\\SpecFormula.json");
+                    strJsonFormulas = System.IO.File.ReadAllText(jsonPath + "\\SpecFormula.json");
                     m_mapBillSpecFormula = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, SpecBillFormula>>(strJsonFormulas);
                 }
                 
                 if (m_mapSpecCharacterCata == null)
                 {
-                    strJsonCharacters = System.IO.File.ReadAllText(@jsonPath + "\\SpecCharacter.json");
+                    strJsonCharacters = System.IO.File.ReadAllText(jsonPath + "\\SpecCharacter.json");
                     m_mapSpecCharacterCata = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, List<BillCharacterCategory>>>(strJsonCharacters);
                 }
                 if (m_mapUnitConversion == null)
                 {
-                    strJsonUnitConversion = System.IO.File.ReadAllText(@jsonPath + "\\UnitConversion.json");
+                    strJsonUnitConversion = System.IO.File.ReadAllText(jsonPath + "\\UnitConversion.json");
                     m_mapUnitConversion = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, double>>(strJsonUnitConversion);
                 }
 
@@ -494,15 +494,15 @@ namespace SelreNo
             CLBBillLibMgr.GetInstancePtr().ClearExternalBillData();
             if (m_eleTypeIDToBillData != null)
             {
-                foreach (KeyValuePair<string, SElementTypeBillData> kykp in m_eleTypeIDToBillData)
+                foreach (KeyValuePair<string, SElementTypeBillData> pair in m_eleTypeIDToBillData)
                 {
-                    kykp.Value.m_CateTypeIDToBillData.Clear();
+                    pair.Value.m_CateTypeIDToBillData.Clear();
                 }
             }
         }
         
         //! Get the extend code for PDS
-        protected int GetPDSBillExtandCode(string strCode,SCustomBillData cusBillData)
+        protected int GetPDSBillExtendCode(string strCode,SCustomBillData cusBillData)
         {
             // Numbers the distinct bills that share one code. Bills match on name, character and
             // unit together. A match reuses its number, and a new bill gets count + 1. For code
@@ -573,7 +573,7 @@ namespace SelreNo
         private CRWlocalRecordedBill m_pRWBillData;
         private string m_strSelectedLibName;
         private string m_strTempDBPath;
-        private string m_strLbwtFilePath;
+        private string m_strDaltaFenFilePath;
         private string m_strElementTypeID;
         private string m_strDgnFilePath;
         private string m_strDgnModelName;

@@ -142,7 +142,7 @@ namespace SelreNo
         // 保存外部清单
         public void SetExternalBill(Dictionary<String, SLBBillData> externalLib)
         {
-            // The reverse of GetExtenalBillData: the bill index becomes the code.
+            // The reverse of GetExternalBillData: the bill index becomes the code.
             var extBillList = new List<ExternalBill>();
             foreach (var pBillData in externalLib.Values)
             {
@@ -234,7 +234,7 @@ namespace SelreNo
 
             return true;
         }
-        public Dictionary<String, SLBBillData> GetExtenalBillData()
+        public Dictionary<String, SLBBillData> GetExternalBillData()
         {
             SLBBillData sLBBillData;
             Dictionary<String, SLBBillData> externalLib = new Dictionary<String, SLBBillData>();

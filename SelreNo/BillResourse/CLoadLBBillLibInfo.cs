@@ -25,12 +25,12 @@ namespace SelreNo.BillResourse
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public unsafe bool InitializeLib(bz* sLibPath, [MarshalAs(UnmanagedType.U1)] bool bUpdata)
+        public unsafe bool InitializeLib(bz* sLibPath, [MarshalAs(UnmanagedType.U1)] bool bUpdate)
         {
             bool result;
-            // Without bUpdata, an already loaded directory is kept and sLibPath is ignored; a load
+            // Without bUpdate, an already loaded directory is kept and sLibPath is ignored; a load
             // runs only when forced or when nothing is loaded yet.
-            if (!bUpdata && null != m_pRoot)
+            if (!bUpdate && null != m_pRoot)
             {
                 result = true;
             }
