@@ -26,7 +26,7 @@ internal partial class Module1
     [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
     [SuppressUnmanagedCodeSecurity()]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern unsafe ElementHandle* udw(ElementHandle* p0, ElementHandle* p1);
+    internal static extern unsafe ElementHandle* CopyElementHandle(ElementHandle* p0, ElementHandle* p1);
 
     internal static unsafe RuntimeSupport.bdo** AsNodePointerPointer(RuntimeSupport.bdo* _Pnode)
     {
@@ -36,8 +36,8 @@ internal partial class Module1
     internal static unsafe void DeallocateNodes(RuntimeSupport.bem* c, RuntimeSupport.bdo* _Ptr, ulong _Count)
     {
         // All node and buffer blocks here use a 72-byte element size, and the free must use the
-        // same size as the matching mib allocation.
-        Module1.mic((void*)_Ptr, _Count, 72UL);
+        // same size as the matching AllocateElements allocation.
+        Module1.DeallocateElements((void*)_Ptr, _Count, 72UL);
     }
 
     internal static unsafe RuntimeSupport.bem* AsListBase(RuntimeSupport.bdq* c)
@@ -96,7 +96,7 @@ internal partial class Module1
 
     internal static unsafe void DeallocateListNodes(RuntimeSupport.bey* c, RuntimeSupport.bdx* _Ptr, ulong _Count)
     {
-        Module1.mic((void*)_Ptr, _Count, 72UL);
+        Module1.DeallocateElements((void*)_Ptr, _Count, 72UL);
     }
 
     internal static unsafe RuntimeSupport.bdx** AsNodeHandle(RuntimeSupport.bdl* c)
@@ -123,7 +123,7 @@ internal partial class Module1
 
     internal static unsafe void DeallocateVectorBuffer(RuntimeSupport.bfa* c, RuntimeSupport.bdo* _Ptr, ulong _Count)
     {
-        Module1.mic((void*)_Ptr, _Count, 72UL);
+        Module1.DeallocateElements((void*)_Ptr, _Count, 72UL);
     }
 
     /// <summary>
@@ -148,9 +148,9 @@ internal partial class Module1
 
     internal static unsafe RuntimeSupport.bdx* AllocateListNodes(RuntimeSupport.bel* c, ulong _Count)
     {
-        // Allocates _Count elements of 72 bytes each. The matching release goes through mic with
-        // the same 72.
-        return (RuntimeSupport.bdx*)Module1.mib(_Count, 72UL, true);
+        // Allocates _Count elements of 72 bytes each. The matching release goes through
+        // DeallocateElements with the same 72.
+        return (RuntimeSupport.bdx*)Module1.AllocateElements(_Count, 72UL, true);
     }
 
     internal static unsafe RuntimeSupport.bek* AsListHandle(RuntimeSupport.bdl* c)
@@ -160,7 +160,7 @@ internal partial class Module1
 
     internal static unsafe RuntimeSupport.bdo* AllocateVectorBuffer(RuntimeSupport.bem* c, ulong _Count)
     {
-        return (RuntimeSupport.bdo*)Module1.mib(_Count, 72UL, true);
+        return (RuntimeSupport.bdo*)Module1.AllocateElements(_Count, 72UL, true);
     }
 
     internal static unsafe RuntimeSupport.bex* AsListIteratorLink(RuntimeSupport.bew* c)
@@ -175,12 +175,12 @@ internal partial class Module1
 
     internal static unsafe RuntimeSupport.bdx* AllocateListBuffer(RuntimeSupport.bey* c, ulong _Count)
     {
-        return (RuntimeSupport.bdx*)Module1.mib(_Count, 72UL, true);
+        return (RuntimeSupport.bdx*)Module1.AllocateElements(_Count, 72UL, true);
     }
 
     internal static unsafe RuntimeSupport.bdo* AllocateBlockBuffer(RuntimeSupport.bfa* c, ulong _Count)
     {
-        return (RuntimeSupport.bdo*)Module1.mib(_Count, 72UL, true);
+        return (RuntimeSupport.bdo*)Module1.AllocateElements(_Count, 72UL, true);
     }
 
     internal static unsafe RuntimeSupport.bdb* Identity(RuntimeSupport.bdb* _Val)
@@ -194,7 +194,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Releasing a plain pointer needs no work; the storage itself is freed separately through mic.
+    /// Releasing a plain pointer needs no work; the storage itself is freed separately through
+    /// DeallocateElements.
     /// </summary>
     internal static unsafe void ReleaseListPointer(RuntimeSupport.bel* c, RuntimeSupport.bdx** _Ptr)
     {
@@ -381,7 +382,7 @@ internal partial class Module1
     internal static unsafe void DeallocateSingleNode(RuntimeSupport.bdl* c, RuntimeSupport.bdx* _Pnode)
     {
         // Frees exactly one 72-byte node.
-        Module1.mic((void*)_Pnode, 1UL, 72UL);
+        Module1.DeallocateElements((void*)_Pnode, 1UL, 72UL);
     }
 
     internal static unsafe ELBIMCustomParamType* AsCustomParamFromIterator(RuntimeSupport.bcz* c, RuntimeSupport.bez* _Val)
@@ -397,7 +398,7 @@ internal partial class Module1
 
     internal static unsafe void DeallocateSingleBlock(RuntimeSupport.bdq* c, RuntimeSupport.bdo* _Pnode)
     {
-        Module1.mic((void*)_Pnode, 1UL, 72UL);
+        Module1.DeallocateElements((void*)_Pnode, 1UL, 72UL);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -610,8 +611,8 @@ internal partial class Module1
 
         // The target is emptied before the copy so the handle it held earlier is let go and not
         // overwritten in place.
-        Module1.mwm(c);
-        return Module1.udw(c, from);
+        Module1.ClearElementHandle(c);
+        return Module1.CopyElementHandle(c, from);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

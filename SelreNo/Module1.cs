@@ -51,10 +51,10 @@ internal partial class Module1
 	internal static unsafe void FreeCachedBuffer()
 	{
 		// Frees the cached buffer at most once and nulls it so a second call does nothing.
-		if (cbb != null)
+		if (cachedBuffer != null)
 		{
-			delete((void*)cbb, 1uL);
-			cbb = null;
+			delete((void*)cachedBuffer, 1uL);
+			cachedBuffer = null;
 		}
 	}
 
@@ -79,21 +79,21 @@ internal partial class Module1
 		}
 		// Walks one level up the attachment chain from pDgnModel; a null parent means pDgnModel
 		// has no parent and there is nothing to return.
-		DgnModelRef* dgnModelRef = ucx((DgnModelRef*)pDgnModel);
+		DgnModelRef* dgnModelRef = GetParentModelRef((DgnModelRef*)pDgnModel);
 		if (dgnModelRef == null)
 		{
 			return null;
 		}
 		// If the direct parent is itself a Reference, the result is null rather than a further
 		// walk up from it.
-		if (DgnModelRefType.Reference == ucw((DgnModelRef*)dgnModelRef))
+		if (DgnModelRefType.Reference == GetModelRefType((DgnModelRef*)dgnModelRef))
 		{
 			return null;
 		}
-		DgnModelRef* dgnModelRef2 = ucx((DgnModelRef*)dgnModelRef);
+		DgnModelRef* dgnModelRef2 = GetParentModelRef((DgnModelRef*)dgnModelRef);
 		// When the grandparent is a Reference, pDgnModel is the one returned, not its parent, so
 		// the answer is the model two levels below the first Reference seen.
-		if (DgnModelRefType.Reference == ucw((DgnModelRef*)dgnModelRef2))
+		if (DgnModelRefType.Reference == GetModelRefType((DgnModelRef*)dgnModelRef2))
 		{
 			return pDgnModel;
 		}
@@ -245,7 +245,7 @@ internal partial class Module1
 	{
 		// The count argument is the largest ulong, so the whole of _Right is copied from offset 0
 		// whatever its length.
-		return myu((bu*)self, (bu*)_Right, 0uL, 18446744073709551615uL);
+		return myu((bu*)self, (bu*)_Right, 0uL, ulong.MaxValue);
 	}
 
 	internal static unsafe acn* ToListHandle(adj* self)
@@ -343,7 +343,7 @@ internal partial class Module1
 	{
 		// Copies all of _Right into self starting at _Off; the maximum count means copy to the
 		// end.
-		return nak((bu*)self, _Off, (bu*)_Right, 0uL, 18446744073709551615uL);
+		return nak((bu*)self, _Off, (bu*)_Right, 0uL, ulong.MaxValue);
 	}
 
 	internal static unsafe acm** GetNodeSlotPtr(acm* _Pnode)
@@ -446,7 +446,7 @@ internal partial class Module1
 	internal static unsafe void DeallocNodes(aek* self, acm* _Ptr, ulong _Count)
 	{
 		// The element size 24 must match AllocNodes.
-		mic((void*)_Ptr, _Count, 24uL);
+		DeallocateElements((void*)_Ptr, _Count, 24uL);
 	}
 
 	internal static unsafe aek* GetIteratorBaseTwo(aco* self)
@@ -496,12 +496,12 @@ internal partial class Module1
 	{
 		// Allocates list nodes 24 bytes each; DeallocNodes must be given the same count and
 		// element size.
-		return (acm*)mib(_Count, 24uL, true);
+		return (acm*)AllocateElements(_Count, 24uL, true);
 	}
 
 	internal static unsafe void DeallocAllocNodes(aen* self, acm* _Ptr, ulong _Count)
 	{
-		mic((void*)_Ptr, _Count, 24uL);
+		DeallocateElements((void*)_Ptr, _Count, 24uL);
 	}
 
 	[global::System.Runtime.CompilerServices.SpecialName]
@@ -512,7 +512,7 @@ internal partial class Module1
 
 	internal static unsafe acm* AllocAllocNodes(aen* self, ulong _Count)
 	{
-		return (acm*)mib(_Count, 24uL, true);
+		return (acm*)AllocateElements(_Count, 24uL, true);
 	}
 
 	internal static unsafe ulong ComputeStringGrowth(ulong __size, xg* __unnamed001)
@@ -687,52 +687,53 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe CElementTypeSorter* GetElementTypeSorter()
 	{
-		if (cjv == null)
+		if (elementTypeSorterInstance == null)
 		{
-			CElementTypeSorter* ptr = (CElementTypeSorter*)@new(80uL);
-			// flag stays false only if the constructor call throws; the finally block then frees
-			// the raw 80 bytes so a failed construction leaks nothing, and cjv stays null.
-			bool flag = false;
-			CElementTypeSorter* ptr2;
+			CElementTypeSorter* memory = (CElementTypeSorter*)@new(80uL);
+			// constructed stays false only if the constructor call throws; the finally block then
+			// frees the raw 80 bytes so a failed construction leaks nothing, and
+			// elementTypeSorterInstance stays null.
+			bool constructed = false;
+			CElementTypeSorter* instance;
 			try
 			{
-				if (ptr != null)
+				if (memory != null)
 				{
-					ptr2 = nda((CElementTypeSorter*)ptr);
-					flag = true;
+					instance = ConstructElementTypeSorter(memory);
+					constructed = true;
 				}
 				else
 				{
-					ptr2 = null;
-					flag = true;
+					instance = null;
+					constructed = true;
 				}
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
-					delete((void*)ptr, 80uL);
+					delete((void*)memory, 80uL);
 				}
 			}
 			// A null allocation also stores null here, so a later call tries the allocation again.
-			cjv = ptr2;
+			elementTypeSorterInstance = instance;
 		}
-		return cjv;
+		return elementTypeSorterInstance;
 	}
 
 	/// <summary>
-	/// Runs the sorter's teardown and then frees its 80 bytes. cjv is cleared even when it was
-	/// already null, so calling this twice does no harm.
+	/// Runs the sorter's teardown and then frees its 80 bytes. elementTypeSorterInstance is
+	/// cleared even when it was already null, so calling this twice does no harm.
 	/// </summary>
 	internal static unsafe void ReleaseElementTypeSorter()
 	{
-		CElementTypeSorter* ptr = cjv;
-		if (cjv != null)
+		CElementTypeSorter* instance = elementTypeSorterInstance;
+		if (elementTypeSorterInstance != null)
 		{
-			ndd((CElementTypeSorter*)cjv);
-			delete((void*)ptr, 80uL);
+			DestructElementTypeSorter(elementTypeSorterInstance);
+			delete((void*)instance, 80uL);
 		}
-		cjv = null;
+		elementTypeSorterInstance = null;
 	}
 
 	/// <summary>
@@ -741,7 +742,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void* DeleteElementTypeSorter(CElementTypeSorter* self, uint flags)
 	{
-		ndd((CElementTypeSorter*)self);
+		DestructElementTypeSorter((CElementTypeSorter*)self);
 		if (((byte)flags & 1) != 0)
 		{
 			delete((void*)self, 80uL);
@@ -763,7 +764,7 @@ internal partial class Module1
 	{
 		// Scan callback that sends every element to the shared sorter, creating the sorter on
 		// first use.
-		return ndl(GetElementTypeSorter(), (ElementRefBase*)elRef, arg, (ScanCriteria*)pSC);
+		return SortElementRef(GetElementTypeSorter(), (ElementRefBase*)elRef, arg, (ScanCriteria*)pSC);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -993,7 +994,7 @@ internal partial class Module1
 	internal static unsafe void FreeAiy(aiy* self)
 	{
 		// Frees one 80-byte node; the size must match that node type's allocation.
-		mic((void*)*(long*)self, 1uL, 80uL);
+		DeallocateElements((void*)*(long*)self, 1uL, 80uL);
 	}
 
 	internal static unsafe aim** GetAimRefPlus8(aie* self)
@@ -1034,7 +1035,7 @@ internal partial class Module1
 	internal static unsafe void FreeHi(hi* self)
 	{
 		// Frees one 88-byte node; the same size is used in FreeHjNode.
-		mic((void*)*(long*)self, 1uL, 88uL);
+		DeallocateElements((void*)*(long*)self, 1uL, 88uL);
 	}
 
 	internal static unsafe su* FindSu(ef* self, su* result, bu* _Keyval)
@@ -1072,7 +1073,7 @@ internal partial class Module1
 	internal static unsafe void FreeAja(aja* self)
 	{
 		// Frees one 256-byte node, matching FreeAjaNode.
-		mic((void*)*(long*)self, 1uL, 256uL);
+		DeallocateElements((void*)*(long*)self, 1uL, 256uL);
 	}
 
 	internal static unsafe ahk* FindAhk(ahl* self, ahk* result, bu* _Keyval)
@@ -1098,12 +1099,12 @@ internal partial class Module1
 
 	internal static unsafe bu* CopyBu(bu* self, bu* _Right)
 	{
-		return myu((bu*)self, (bu*)_Right, 0uL, 18446744073709551615uL);
+		return myu((bu*)self, (bu*)_Right, 0uL, ulong.MaxValue);
 	}
 
 	internal static unsafe void FreeAjb(ajb* self)
 	{
-		mic((void*)*(long*)self, 1uL, 72uL);
+		DeallocateElements((void*)*(long*)self, 1uL, 72uL);
 	}
 
 	internal static unsafe ain* InitAin(ain* self, aio* _Pnode, aiz* _Plist)
@@ -1130,7 +1131,7 @@ internal partial class Module1
 
 	internal static unsafe void FreeAirRange(air* self, SElementPropertyInfo* _Ptr, ulong _Count)
 	{
-		mic((void*)_Ptr, _Count, 32uL);
+		DeallocateElements((void*)_Ptr, _Count, 32uL);
 	}
 
 	internal static unsafe SElementPropertyInfo** GetAipSlotsAlt(aip* self)
@@ -1177,7 +1178,7 @@ internal partial class Module1
 
 	internal static unsafe void FreeAjh(ajh* self)
 	{
-		mic((void*)*(long*)self, 1uL, 72uL);
+		DeallocateElements((void*)*(long*)self, 1uL, 72uL);
 	}
 
 	internal static unsafe ajf** GetAjfRef(ajf* _Pnode)
@@ -1230,7 +1231,7 @@ internal partial class Module1
 
 	internal static unsafe void FreeAjlRange(ajl* self, aim* _Ptr, ulong _Count)
 	{
-		mic((void*)_Ptr, _Count, 80uL);
+		DeallocateElements((void*)_Ptr, _Count, 80uL);
 	}
 
 	internal static unsafe aim** GetAimSlotsAlt(aiy* self)
@@ -1245,7 +1246,7 @@ internal partial class Module1
 
 	internal static unsafe void FreeAimNode(aiy* self, aim* _Pnode)
 	{
-		mic((void*)_Pnode, 1uL, 80uL);
+		DeallocateElements((void*)_Pnode, 1uL, 80uL);
 	}
 
 	internal static unsafe aim** GetAimSlotPtr(aim* _Pnode)
@@ -1270,7 +1271,7 @@ internal partial class Module1
 
 	internal static unsafe void FreeHjNode(hi* self, hj* _Pnode)
 	{
-		mic((void*)_Pnode, 1uL, 88uL);
+		DeallocateElements((void*)_Pnode, 1uL, 88uL);
 	}
 
 	internal static unsafe ajn* GetAjmAjn(ajm* self)
@@ -1310,7 +1311,7 @@ internal partial class Module1
 
 	internal static unsafe void FreeAjaNode(aja* self, aio* _Pnode)
 	{
-		mic((void*)_Pnode, 1uL, 256uL);
+		DeallocateElements((void*)_Pnode, 1uL, 256uL);
 	}
 
 	internal static unsafe void NoOpAja(aja* self, ajo* _Al)
