@@ -33,7 +33,7 @@ namespace SelreNo
 
         #region private Function
 
-        private string m_strTempLbwtPath;
+        private string m_strTempDaltaFenPath;
 
         // Save as Data.
         private unsafe void SavePdsData()

@@ -65,7 +65,7 @@ namespace SelreNo
             // allocation returned null the global becomes null.
             Module1.g_pUtilInterface = pUtilInterface;
             
-            m_pCalMathFormula = new CFormulaCalculator();
+            m_pFormulaCalculator = new CFormulaCalculator();
             m_pRWBillData = new CRWlocalRecordedBill();
         }
         
@@ -233,7 +233,7 @@ namespace SelreNo
         //! Check if a formula is valid
         public bool CheckFormulaValid(string strFormula)
         {
-            return m_pCalMathFormula.IsFormulaValid(strFormula);
+            return m_pFormulaCalculator.IsFormulaValid(strFormula);
         }
 
         public EBillType GetBillTypeByIndex(string strIndex, string strLibName)
@@ -569,7 +569,7 @@ namespace SelreNo
         private Dictionary<string, SpecBillFormula> m_mapBillSpecFormula;
         private Dictionary<string, List<BillCharacterCategory>> m_mapSpecCharacterCata;
         private Dictionary<string, double> m_mapUnitConversion;
-        private CFormulaCalculator m_pCalMathFormula;
+        private CFormulaCalculator m_pFormulaCalculator;
         private CRWlocalRecordedBill m_pRWBillData;
         private string m_strSelectedLibName;
         private string m_strTempDBPath;
