@@ -23,7 +23,7 @@ namespace SelreNo.BillResourse
         }
         private void ReleaseLibrary()
         {
-            this.rgy();
+            this.FreeModule();
         }
         public bool IsLibValid()
         {
@@ -61,11 +61,11 @@ namespace SelreNo.BillResourse
             // Explicit and finalizer-driven disposal run the same step.
             if (disposing)
             {
-                this.rgy();
+                this.FreeModule();
             }
             else
             {
-                this.rgy();
+                this.FreeModule();
             }
         }
         public void ClearBillDirectory()

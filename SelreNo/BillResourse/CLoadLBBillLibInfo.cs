@@ -96,7 +96,7 @@ namespace SelreNo.BillResourse
         {
             if (disposing)
             {
-                szw();
+                FreeModule();
             }
         }
 
